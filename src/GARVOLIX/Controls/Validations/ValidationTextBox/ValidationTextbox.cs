@@ -3,8 +3,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 
+[assembly: WebResource("GARVOLIX.Controls.Validations.ValidationTextBox.ValidationTextBox.js", "text/javascript")]
+
 namespace GARVOLIX.Controls.Validations.ValidationTextBox
 {
+    [Designer(typeof(ValidationTextBoxDesigner))]
     [ToolboxData("<{0}:ValidationTextBox runat=server></{0}:ValidationTextBox>")]
     public class ValidationTextBox : TextBox, IValidator
     {
@@ -96,6 +99,12 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
             // Defaults to true, so a new box counts as required until turned off.
             get { if (this.ViewState["IsRequired"] == null) return true; else return (bool)this.ViewState["IsRequired"]; }
             set { this.ViewState["IsRequired"] = value; }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            Page.Validators.Add(this);
         }
 
         System.Web.UI.ClientScriptManager cs;
