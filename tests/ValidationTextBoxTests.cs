@@ -17,8 +17,9 @@ public class ValidationTextBoxTests
 
     class TestPage : Page
     {
-        public readonly ValidationTextBox Box = new ValidationTextBox { ID = "box", ErrorMessage = "Name Needed", MaxSizeCount = 5, ControlToCount = "count" };
+        public readonly ValidationTextBox Box = new ValidationTextBox { ID = "box", ErrorMessage = "Name Needed", ControlToCount = "count" };
         public readonly StringWriter Output = new StringWriter();
+        public object State;
 
         protected override void OnInit(EventArgs e)
         {
@@ -29,21 +30,36 @@ public class ValidationTextBoxTests
             base.OnInit(e);
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            RegisterViewStateHandler();
+            if (!IsPostBack) Box.MaxSizeCount = 5;
+            base.OnLoad(e);
+        }
+
+        protected override void SavePageStateToPersistenceMedium(object state) { State = state; }
+
+        protected override object LoadPageStateFromPersistenceMedium() { return State; }
+
         public override void VerifyRenderingInServerForm(Control control) { }
     }
 
-    static TestPage Run(string text)
+    static TestPage Run(string text, object state = null, bool script = true)
     {
-        var page = new TestPage();
+        var page = new TestPage { State = state };
         page.Box.Text = text;
-        page.ProcessRequest(new HttpContext(new HttpRequest("Default.aspx", "http://127.0.0.1/Default.aspx", ""), new HttpResponse(page.Output)));
+        page.Box.EnableClientScript = script;
+        page.ProcessRequest(new HttpContext(new HttpRequest("Default.aspx", "http://127.0.0.1/Default.aspx", state == null ? "" : "__VIEWSTATE="), new HttpResponse(page.Output)));
         return page;
     }
 
     [Fact]
     public void RendersAttributesHandlersAndScript()
     {
-        var html = Run("").Output.ToString();
+        var first = Run("");
+        var html = first.Output.ToString();
+        Assert.Contains("maxsizecount=\"5\"", Run("", first.State).Output.ToString());
+        Assert.DoesNotContain("onkeyup", Run("", script: false).Output.ToString());
         foreach (var attribute in new[] { "isrequired=\"true\"", "errormessage=\"name needed\"", "controltocount=\"part_count\"", "maxsizecount=\"5\"",
             "onpaste=\"doPaste(this)\"", "onkeypress=\"return CheckMax(this,event);\"", "onkeyup=\"return Validate(this);\"", "onblur=\"LimitInput(this)\"" })
             Assert.Contains(attribute, html);
@@ -53,11 +69,13 @@ public class ValidationTextBoxTests
     }
 
     [Theory]
-    [InlineData(" ", false)]
-    [InlineData("text", true)]
-    public void PageValidationRunsTheBox(string text, bool valid)
+    [InlineData(" ", true, false)]
+    [InlineData("text", true, true)]
+    [InlineData(" ", false, true)]
+    public void PageValidationRunsTheBox(string text, bool required, bool valid)
     {
         var page = Run(text);
+        page.Box.IsRequired = required;
         page.Validate();
         Assert.Equal(valid, page.IsValid);
         Assert.Equal(valid, page.Box.IsValid);

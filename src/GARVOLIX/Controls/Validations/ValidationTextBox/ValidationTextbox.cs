@@ -12,8 +12,7 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
     public class ValidationTextBox : TextBox, IValidator
     {
         /// <summary>
-        /// This value is a plain field, not view state, so a value set in code after the first
-        /// request is lost on postback unless set again.
+        /// The maximum until MaxSizeCount is set; the set value is kept in view state across postbacks.
         /// </summary>
         public int _MaxSizeCount = 0;
 
@@ -35,11 +34,12 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
         {
             get
             {
-                return _MaxSizeCount;
+                if (this.ViewState["MaxSizeCount"] == null) return _MaxSizeCount; else return (int)this.ViewState["MaxSizeCount"];
             }
             set
             {
                 _MaxSizeCount = value;
+                this.ViewState["MaxSizeCount"] = value;
             }
         }
 
@@ -78,12 +78,11 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
         }
 
         /// <summary>
-        /// The check ignores IsRequired: text that is empty or only whitespace is always invalid,
-        /// whatever that property says.
+        /// A required box whose text is empty or only whitespace is invalid.
         /// </summary>
         public void Validate()
         {
-            if (Text.Trim() == String.Empty)
+            if (IsRequired && Text.Trim() == String.Empty)
             {
                 IsValid = false;
             }
@@ -113,7 +112,7 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
             cs = this.Page.ClientScript;
             // Registers the embedded script that supplies the handlers named in the rendered
             // attributes; the resource name must match the embedded file exactly.
-            cs.RegisterClientScriptResource(this.GetType(), "GARVOLIX.Controls.Validations.ValidationTextBox.ValidationTextBox.js");
+            if (EnableClientScript) cs.RegisterClientScriptResource(this.GetType(), "GARVOLIX.Controls.Validations.ValidationTextBox.ValidationTextBox.js");
             
             base.OnPreRender(e);
         }
@@ -129,6 +128,7 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
             writer.AddAttribute("controltocount", this.ControlToCount.ToString());
             // Zero is written as "0" when no maximum has been set.
             writer.AddAttribute("maxsizecount", this.MaxSizeCount.ToString());
+            if (!EnableClientScript) return;
             writer.AddAttribute("onload", "alert('sdfsdfdsfdf');");
             writer.AddAttribute("onbeforepaste", "doBeforePaste(this)");
             writer.AddAttribute("onpaste", "doPaste(this)");
