@@ -106,13 +106,11 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
             Page.Validators.Add(this);
         }
 
-        System.Web.UI.ClientScriptManager cs;
         protected override void OnPreRender(System.EventArgs e)
         {
-            cs = this.Page.ClientScript;
             // Registers the embedded script that supplies the handlers named in the rendered
             // attributes; the resource name must match the embedded file exactly.
-            if (EnableClientScript) cs.RegisterClientScriptResource(this.GetType(), "GARVOLIX.Controls.Validations.ValidationTextBox.ValidationTextBox.js");
+            if (EnableClientScript) this.Page.ClientScript.RegisterClientScriptResource(this.GetType(), "GARVOLIX.Controls.Validations.ValidationTextBox.ValidationTextBox.js");
             
             base.OnPreRender(e);
         }
@@ -124,8 +122,8 @@ namespace GARVOLIX.Controls.Validations.ValidationTextBox
             writer.AddAttribute("isrequired", this.IsRequired.ToString().ToLower());
             // The message is lowercased before it reaches the browser, so its original casing
             // never shows on the client.
-            writer.AddAttribute("errormessage", this.ErrorMessage.ToString().ToLower());
-            writer.AddAttribute("controltocount", this.ControlToCount.ToString());
+            writer.AddAttribute("errormessage", this.ErrorMessage.ToLower());
+            writer.AddAttribute("controltocount", this.ControlToCount);
             // Zero is written as "0" when no maximum has been set.
             writer.AddAttribute("maxsizecount", this.MaxSizeCount.ToString());
             if (!EnableClientScript) return;
